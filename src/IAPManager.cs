@@ -8,8 +8,8 @@ public class IAPManager : MonoBehaviour, IStoreListener
     //PANELS
     public GameObject congoPanel, tryAgainPanel;
 
-    private static IStoreController m_StoreController;
-    private static IExtensionProvider m_StoreExtensionProvider;
+    private IStoreController m_StoreController;
+    private IExtensionProvider m_StoreExtensionProvider;
 
     //Instance of IAP
     public static IAPManager Instance { set; get; }
