@@ -211,22 +211,22 @@ public class ChooseLevelScript : MonoBehaviour {
         switch(level)
         {
             case 1:
-                ach = "ACHIEVEMENT_LEVEL_1_ID";
+                ach = LevelResources.achievement_lush_green_field;
                 break;
             case 2:
-                ach = "ACHIEVEMENT_LEVEL_2_ID";
+                ach = LevelResources.achievement_big_post_field;
                 break;
             case 3:
-                ach = "ACHIEVEMENT_LEVEL_3_ID";
+                ach = LevelResources.achievement_to_n_fro_field;
                 break;
             case 4:
-                ach = "ACHIEVEMENT_LEVEL_4_ID";
+                ach = LevelResources.achievement_snowy_field;
                 break;
             case 5:
-                ach = "ACHIEVEMENT_LEVEL_5_ID";
+                ach = LevelResources.achievement_zero_gravity_field;
                 break;
             case 6:
-                ach = "ACHIEVEMENT_LEVEL_6_ID";
+                ach = LevelResources.achievement_trampoline_field;
                 break;
             
 

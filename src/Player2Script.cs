@@ -241,7 +241,7 @@ public class Player2Script : MonoBehaviour
 
     void MoveRandomly()
     {
-        
+        Move(UnityEngine.Random.Range(-1f, 1f));
     }
 
     #endregion
