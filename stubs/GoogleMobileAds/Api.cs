@@ -30,7 +30,6 @@ namespace GoogleMobileAds.Api
     {
         readonly AdSize size;
         readonly AdPosition position;
-        bool loaded;
 
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
@@ -38,17 +37,12 @@ namespace GoogleMobileAds.Api
             this.position = position;
         }
 
-        public void LoadAd(AdRequest request) => loaded = true;
+        /// <summary>Succeeds at once.</summary>
+        public void LoadAd(AdRequest request) { }
 
-        public void Show()
-        {
-            if (loaded) Console.WriteLine("ad: banner " + size + " shown at " + position);
-        }
+        public void Show() => Console.WriteLine("ad: banner " + size + " shown at " + position);
 
-        public void Hide()
-        {
-            if (loaded) Console.WriteLine("ad: banner " + size + " hidden");
-        }
+        public void Hide() => Console.WriteLine("ad: banner " + size + " hidden");
     }
 
     public class InterstitialAd
