@@ -183,7 +183,7 @@ public static class Scenes
         ground.layer = GroundLayer;
         Box(ground, 20, 1);
 
-        var countDown = Label("Countdown");
+        var countDown = Label("Countdown", words: "3");
         countDown.gameObject.AddComponent<Animator>();
         var leftGoal = Obj("LeftGoal", x: -8.3f, y: -1);
         Box(leftGoal, 1, 2.5f, true);
