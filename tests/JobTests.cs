@@ -104,8 +104,7 @@ public class JobTests : Launch
     public void PickingAFieldLoadsAnUnlockedOneAndOffersALockedOne()
     {
         Start();
-        Tap<MainMenuScript>(m => m.ChoosePlayerScene(0));
-        Tap<ChoosePlayerScript>(c => c.Messi());
+        ToChooseLevel();
         Assert.Null(Tagged("Lock3"));
         Assert.NotNull(Tagged("Lock4"));
         Tap<ChooseLevelScript>(c => c.Level(4));
@@ -126,8 +125,7 @@ public class JobTests : Launch
         PlayerPrefs.SetInt("Coins", 3500);
         PlayGamesLocalUser.LetTestsSignIn();
         Start();
-        Tap<MainMenuScript>(m => m.ChoosePlayerScene(0));
-        Tap<ChoosePlayerScript>(c => c.Messi());
+        ToChooseLevel();
         var levels = Script<ChooseLevelScript>();
         Tap<ChooseLevelScript>(c => c.Level(4));
         Tap<ChooseLevelScript>(c => c.UnlockLevel());
@@ -149,8 +147,7 @@ public class JobTests : Launch
     public void ShopDeclinedShowsTryAgainAndApprovedPurchasesPay()
     {
         Start();
-        Tap<MainMenuScript>(m => m.ChoosePlayerScene(0));
-        Tap<ChoosePlayerScript>(c => c.Messi());
+        ToChooseLevel();
         Tap<ShopHelperScript>(h => h.OpenShopPanel());
         Assert.True(Script<ChooseLevelScript>().shopPanel.activeSelf);
         var manager = Script<IAPManager>();

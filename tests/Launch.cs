@@ -86,11 +86,17 @@ public abstract class Launch
         Body(tag).velocity = new Vector2(vx, vy);
     }
 
-    /// <summary>From the main menu, through the choices, into a field; past the kick-off countdown when go is set.</summary>
-    protected void ToField(int field, bool go = true)
+    /// <summary>From the main menu or the star choice, with Messi, to the field choice.</summary>
+    protected static void ToChooseLevel()
     {
         if (Scene == "MainMenuScene") Tap<MainMenuScript>(m => m.ChoosePlayerScene(0));
         Tap<ChoosePlayerScript>(c => c.Messi());
+    }
+
+    /// <summary>Through the choices into a field; past the kick-off countdown when go is set.</summary>
+    protected static void ToField(int field, bool go = true)
+    {
+        ToChooseLevel();
         Tap<ChooseLevelScript>(c => c.Level(field));
         Assert.Equal("Level" + field, Scene);
         if (go) Assert.True(RunUntil(() => Script<PlayerControllerScript>().enabled, 200));

@@ -39,8 +39,7 @@ public class RuleTests : Launch
             PlayerPrefs.SetInt("FirstTime", 0);
             PlayerPrefs.SetInt("Coins", coins);
             Start();
-            Tap<MainMenuScript>(m => m.ChoosePlayerScene(0));
-            Tap<ChoosePlayerScript>(c => c.Messi());
+            ToChooseLevel();
             Tap<ChooseLevelScript>(c => c.Level(1));
             Tap<ChooseLevelScript>(c => c.UnlockLevel());
             Assert.Equal((left, locked, locked == 1),
