@@ -94,7 +94,7 @@ public class JobTests : Launch
         Tap<ChooseLevelScript>(c => c.Back());
         Tap<ChoosePlayerScript>(c => c.Messi());
         Assert.Equal(("messi", "ronaldo"), (ScoreMasterScript.player1, ScoreMasterScript.player2));
-        Assert.Equal(3, Printed.ToString().Split("ad: interstitial").Length - 1);
+        Assert.Equal(3, Count("ad: interstitial"));
         Tap<ChooseLevelScript>(c => c.Back());
         Escape();
         Assert.Equal("MainMenuScene", Scene);
@@ -169,9 +169,9 @@ public class JobTests : Launch
         Assert.Equal((0, 0), (DataHelperScript.Ads, PlayerPrefs.GetInt("Ads", -1)));
         Tap<IAPModel>(m => m.CongratulationPanel());
         Assert.False(manager.congoPanel.activeSelf);
-        var adsBefore = Printed.ToString().Split("ad: ").Length;
+        var adsBefore = Count("ad: ");
         Tap<ChooseLevelScript>(c => c.Back());
         Tap<ChoosePlayerScript>(c => c.Messi());
-        Assert.Equal(adsBefore, Printed.ToString().Split("ad: ").Length);
+        Assert.Equal(adsBefore, Count("ad: "));
     }
 }

@@ -43,6 +43,9 @@ public abstract class Launch
         Assert.Equal("MainMenuScene", Scene);
     }
 
+    /// <summary>How often the stand-ins printed the words.</summary>
+    protected int Count(string words) => Printed.ToString().Split(words).Length - 1;
+
     protected static string Scene => SceneManager.GetActiveScene().name;
 
     protected static void Frames(int n)

@@ -151,7 +151,7 @@ public class MatchTests : Launch
         var controls = Script<ButtonOperations>();
         Tap<ButtonOperations>(b => b.Pause());
         Assert.True(controls.pausePanel.gameObject.activeSelf && GoalMasterScript.pause);
-        Assert.Equal(3, Printed.ToString().Split("ad: interstitial").Length - 1);
+        Assert.Equal(3, Count("ad: interstitial"));
         var clock = Text("Timer");
         Frames(120);
         Assert.Equal(clock, Text("Timer"));
@@ -265,6 +265,6 @@ public class MatchTests : Launch
         Assert.Equal("ad: banner 275x50 shown at Bottom", LastBannerShown);
         Tap<ButtonOperations>(b => b.Exit());
         Assert.Equal("ad: banner 320x50 shown at Bottom", LastBannerShown);
-        Assert.Equal(3, Printed.ToString().Split("ad: interstitial").Length - 1);
+        Assert.Equal(3, Count("ad: interstitial"));
     }
 }
