@@ -100,6 +100,7 @@ public class ButtonOperations : MonoBehaviour {
         // LoadScene completes later in the frame, so clearing the static pause after the call
         // still applies before the next scene runs.
         GoalMasterScript.pause = false;
+        AdsScript.Instance.RemoveBanner2();
     }
     public void Restart()
     {

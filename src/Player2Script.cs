@@ -71,7 +71,7 @@ public class Player2Script : MonoBehaviour
 
             tempValueForBall = football.position.x;
 
-            if (allowInvoking)
+            if (allowInvoking && !IsInvoking("BallUnmoved"))
             {
                 InvokeRepeating("BallUnmoved", 5f, 4f);
             }
@@ -80,7 +80,7 @@ public class Player2Script : MonoBehaviour
             {
                 if (i < 4)
                 {
-                    if ((float.Parse(transform.position.x.ToString("#.#"))) == float.Parse(WavePointsForPlayer2[i].position.x.ToString("#.#")))
+                    if ((float.Parse(transform.position.x.ToString("0.0"))) == float.Parse(WavePointsForPlayer2[i].position.x.ToString("0.0")))
                     {
                         if (allowInvoking == false)
                         {

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -77,6 +78,8 @@ public class MatchTests : Launch
         Frames(30);
         var p = Tagged("Player2").transform.position;
         Assert.True(p.x < start);
+        var invokes = (System.Collections.IList)typeof(Engine).GetField("invokes", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        Assert.Single(invokes.Cast<object>());
 
         Place("Football", p.x - 0.8f, -1.75f);
         Frames(1);

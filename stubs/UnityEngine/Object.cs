@@ -164,6 +164,8 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.owner == this && i.method == methodName);
+
         public void CancelInvoke()
         {
             foreach (var i in Engine.invokes) i.cancelled |= i.owner == this;
