@@ -53,8 +53,8 @@ public class GoalMasterScript : MonoBehaviour {
         myScore = ScoreMasterScript.myScore;
         oppScore = ScoreMasterScript.oppScore;
 
-        (GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControllerScript>()).enabled = false;
-        (GameObject.FindGameObjectWithTag("Player2").GetComponent<Player2Script>()).enabled = false;
+        GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControllerScript>().enabled = false;
+        GameObject.FindGameObjectWithTag("Player2").GetComponent<Player2Script>().enabled = false;
 
         if (ScoreMasterScript.player1.Equals("messi"))
         {
@@ -108,13 +108,13 @@ public class GoalMasterScript : MonoBehaviour {
                 previosCountdown = 3.3f;
                 countDown = 3.3f;
 
-                (GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControllerScript>()).enabled = true;
-                (GameObject.FindGameObjectWithTag("Player2").GetComponent<Player2Script>()).enabled = true;
+                GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControllerScript>().enabled = true;
+                GameObject.FindGameObjectWithTag("Player2").GetComponent<Player2Script>().enabled = true;
 
                 timerBool = true;
 
             }
-            else if (Mathf.RoundToInt(previosCountdown) > (Mathf.RoundToInt(countDown)) && Mathf.RoundToInt(countDown) > 0)
+            else if (Mathf.RoundToInt(previosCountdown) > Mathf.RoundToInt(countDown) && Mathf.RoundToInt(countDown) > 0)
             {
                 countDownText.text = "" + Mathf.RoundToInt(countDown);
                 previosCountdown = countDown;

@@ -80,7 +80,7 @@ public class Player2Script : MonoBehaviour
             {
                 if (i < 4)
                 {
-                    if ((float.Parse(transform.position.x.ToString("0.0"))) == float.Parse(WavePointsForPlayer2[i].position.x.ToString("0.0")))
+                    if (float.Parse(transform.position.x.ToString("0.0")) == float.Parse(WavePointsForPlayer2[i].position.x.ToString("0.0")))
                     {
                         if (allowInvoking == false)
                         {

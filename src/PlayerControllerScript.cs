@@ -51,7 +51,7 @@ public class PlayerControllerScript : MonoBehaviour {
        // 7 gives velocity (1.4, 7).
        if(Physics2D.OverlapArea(new Vector2(this.transform.position.x-0.2f,this.transform.position.y-0.4f),new Vector2(this.transform.position.x+0.2f,this.transform.position.y+0.4f),footballLayer)){
                AudioManager.instance.PlaySound("Kick");
-               football.gameObject.GetComponent<Rigidbody2D>().velocity = ((new Vector3(0.2f, 1f, 0f)) * 7);
+               football.gameObject.GetComponent<Rigidbody2D>().velocity = new Vector3(0.2f, 1f, 0f) * 7;
                    
        }    
 	   if(shooting){
@@ -61,14 +61,14 @@ public class PlayerControllerScript : MonoBehaviour {
            AudioManager.instance.PlaySound("Kick");
            GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().Play("Heading");
            HitAnimator(0);
-           football.gameObject.GetComponent<Rigidbody2D>().velocity=((new Vector3(1f,0.2f,0f))*10);
+           football.gameObject.GetComponent<Rigidbody2D>().velocity=new Vector3(1f,0.2f,0f)*10;
            
           
        }else if(Physics2D.OverlapCircle(shootTransform.position, 1.1f,footballLayer)){
            AudioManager.instance.PlaySound("Kick");
            GameObject.FindGameObjectWithTag("Player").GetComponent<Animator>().Play("Shoot");
            HitAnimator(1);
-           football.gameObject.GetComponent<Rigidbody2D>().velocity=((new Vector3(1f,0.4f,0f))*10);
+           football.gameObject.GetComponent<Rigidbody2D>().velocity=new Vector3(1f,0.4f,0f)*10;
            
        }
        // Cleared on every unpaused frame, hit or miss, so a press is a single-frame attempt.
