@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
 
-/// <summary>The jobs of a match and its fields, shared/JOBS.md rows 9 to 18.</summary>
+/// <summary>One test for each thing a match and its fields offer.</summary>
 public class MatchTests : Launch
 {
     string LastBannerShown => Printed.ToString().Split('\n').Last(l => l.StartsWith("ad: banner") && l.Contains("shown")).Trim();

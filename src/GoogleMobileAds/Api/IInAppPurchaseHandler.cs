@@ -23,8 +23,7 @@ namespace GoogleMobileAds.Api
         bool IsValidPurchase(string sku);
 
         /// <summary>
-        /// The one member without a summary. It is read-only, so each handler must supply its own
-        /// Android public key.
+        /// The app's Android public key. It is read-only, so each handler must supply its own.
         /// </summary>
         string AndroidPublicKey { get; }
     }

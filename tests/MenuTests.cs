@@ -6,8 +6,8 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test for each job in shared/JOBS.md, in its order.</summary>
-public class JobTests : Launch
+/// <summary>One test for each thing the menus offer, in the order a player meets them.</summary>
+public class MenuTests : Launch
 {
     [Fact]
     public void FirstLaunchSavesDefaultsAndASecondLaunchKeepsTheCoins()
